@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class application_quit : MonoBehaviour {
+	public RaycastHit hit;
+	bool onlyOnce;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Clicks in the first second after the scene loads are ignored.
+		if(Input.GetKeyDown(KeyCode.Mouse0) && Time.timeSinceLevelLoad>1)
+			control (Input.mousePosition);
+	}
+	void control(Vector3 screenPos)
+	{
+		Ray ray = Camera.main.ScreenPointToRay(screenPos);
+		if (Physics.Raycast (ray, out hit)) 
+		{
+			// Case-sensitive match on any collider name containing "QUIT".
+			if(hit.collider.name.Contains("QUIT"))
+			if(!onlyOnce)
+			{
+				Application.Quit();
+			}
+		}
+	}
+}
