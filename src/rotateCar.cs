@@ -27,6 +27,7 @@ public class rotateCar : MonoBehaviour
 	{
 		if(Input.touchCount>0)
 		{
+			touch = Input.GetTouch(0);
 			if(myRect.Contains(touch.position))
 			{
 
