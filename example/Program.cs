@@ -20,7 +20,7 @@ while ((line = Console.ReadLine()) != null)
         if (w.Length > 0)
             Command(w[0], w.Skip(1).ToArray());
     }
-    catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+    catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
     {
         Console.WriteLine("can't read: " + line);
     }
