@@ -70,23 +70,24 @@ static void Command(string word, string[] a)
         case "call":
             if ((o = Find(a.SkipLast(1))) == null)
                 return;
-            Component script = o.components.FirstOrDefault(c => c.GetType().GetMethod(a[^1], Type.EmptyTypes) != null);
-            if (script == null)
+            var handler = o.components.Select(c => (script: c, method: c.GetType().GetMethod(a[^1], Type.EmptyTypes))).FirstOrDefault(h => h.method != null);
+            if (handler.method == null)
             {
                 Console.WriteLine(o.name + " has no method " + a[^1]);
                 return;
             }
-            script.GetType().GetMethod(a[^1], Type.EmptyTypes).Invoke(script, null);
+            handler.method.Invoke(handler.script, null);
             break;
         case "text":
             if ((o = Find(a.Take(1))) == null)
                 return;
-            if (o.GetComponent<Text>() == null)
+            Text text = o.GetComponent<Text>();
+            if (text == null)
             {
                 Console.WriteLine(o.name + " has no Text");
                 return;
             }
-            o.GetComponent<Text>().text = string.Join(" ", a.Skip(1));
+            text.text = string.Join(" ", a.Skip(1));
             break;
         case "put":
             if ((o = Find(a.SkipLast(3))) == null)
