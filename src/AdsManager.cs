@@ -87,7 +87,7 @@ public class AdsManager
         interstitial = new InterstitialAd(AdmobInterstitialID);
         // Register for ad events.
         interstitial.OnAdClosed += HandleOnAdClosed;
-        // A load failure does not request a replacement, unlike closing.
+        // A load failure requests a replacement, as closing does.
         interstitial.OnAdFailedToLoad += HandleOnAdFailedToLoad;
         
         // Load an interstitial ad.
@@ -121,6 +121,8 @@ public class AdsManager
         interstitial.OnAdFailedToLoad -= HandleOnAdFailedToLoad;
         // Destroy the old Ad object.
         interstitial.Destroy();
+        // Request a new ad.
+        this.RequestInterstitial();
     }
 
    //ad availability

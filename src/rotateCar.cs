@@ -28,6 +28,9 @@ public class rotateCar : MonoBehaviour
 		if(Input.touchCount>0)
 		{
 			touch = Input.GetTouch(0);
+			// A new touch starts from where it lands, not from where the last one ended.
+			if(touch.phase == TouchPhase.Began)
+				mouseReference = Input.mousePosition;
 			if(myRect.Contains(touch.position))
 			{
 

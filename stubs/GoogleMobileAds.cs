@@ -51,7 +51,7 @@ namespace GoogleMobileAds.Api
             loaded = MobileAds.fill;
             UnityEngine.Debug.Log(loaded ? "AdMob: interstitial loaded" : "AdMob: interstitial failed to load");
             if (!loaded)
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
+                UnityEngine.Engine.later += () => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
         }
 
         public bool IsLoaded() => loaded;

@@ -50,7 +50,10 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
+        public TouchPhase phase;
     }
+
+    public enum TouchPhase { Began, Moved }
 
     public enum KeyCode { Mouse0 }
 
@@ -266,6 +269,8 @@ namespace UnityEngine
         internal static readonly List<(double due, MonoBehaviour target, string method)> invokes = new List<(double, MonoBehaviour, string)>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static int? pending;
+        /// <summary>SDK callbacks, which reach the scripts on the next frame.</summary>
+        internal static Action later;
 
         internal static void Request(object scene)
         {
@@ -342,6 +347,9 @@ namespace UnityEngine
                 }
             foreach (Component c in Live())
                 Call(c, "Update");
+            Action callbacks = later;
+            later = null;
+            callbacks?.Invoke();
             foreach (var due in invokes.Where(i => i.due <= Time.time).ToList())
             {
                 invokes.Remove(due);
@@ -368,7 +376,7 @@ namespace UnityEngine
         /// <summary>A finger down, or moved, at a screen pixel; null lifts it.</summary>
         public static void Touch(Vector2? position)
         {
-            Input.touch = position == null ? null : new Touch { position = position.Value };
+            Input.touch = position == null ? null : new Touch { position = position.Value, phase = Input.touch == null ? TouchPhase.Began : TouchPhase.Moved };
             if (position != null)
                 Input.mousePosition = position.Value;
         }

@@ -155,6 +155,8 @@ public class JobTests
         Touch(100, 100);
         Assert.Equal(360 - 35, Turn(angles, () => Touch(150, 120)), 3);
         Assert.Equal(0, Turn(angles, () => { Touch(150, 500); Touch(300, 550); }), 3);
+        Engine.Touch(null);
+        Assert.Equal(0, Turn(angles, () => Touch(400, 100)), 3);
     }
 
     [Fact]
@@ -293,16 +295,18 @@ public class JobTests
     }
 
     [Fact]
-    public void AClosedInterstitialIsReplacedAndAFailedOneIsNot()
+    public void AClosedOrFailedInterstitialIsReplaced()
     {
         AdsManager ads = NewAds();
         Assert.Equal("AdMob", Shown(ads.ShowAdmobInterstitialAd));
         Assert.True(ads.rewardedAdAvailable());
         MobileAds.fill = false;
         ads = NewAds();
+        Engine.Frame();
         MobileAds.fill = true;
         Assert.False(ads.rewardedAdAvailable());
-        Assert.Equal("", Shown(ads.ShowAdmobInterstitialAd));
+        Engine.Frame();
+        Assert.Equal("AdMob", Shown(ads.ShowAdmobInterstitialAd));
     }
 
     [Fact]
