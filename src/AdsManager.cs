@@ -20,13 +20,13 @@ public class AdsManager
     //unity ads
     public const string UnityGameID = "YOUR_UNITY_GAME_ID";
     //ad counters variables
-    private int levelCompleteUnity = 0;
+    private int levelCompleteCounter = 0;
     /// <summary>
     /// Each flag flips after every call, whether or not an ad was shown, so the first-choice
     /// network alternates.
     /// </summary>
     private bool admobLevelLoad = true;
-    private bool levelFailedHeyzap = true;
+    private bool levelFailedUnity = true;
     private bool pauseUnity = true;
     private bool quitHeyzap = true;
 
@@ -169,7 +169,7 @@ public class AdsManager
     public void ShowLevelFailedAd()
     {
         /*Switches between unity and admob ads*/
-        if ( levelFailedHeyzap)//unity first
+        if ( levelFailedUnity)//unity first
         {
             // While the flag is true, Unity Ads is tried first and AdMob second.
             if (Advertisement.IsReady())//unity
@@ -192,7 +192,7 @@ public class AdsManager
         {
             Advertisement.Show();
         }
-        levelFailedHeyzap = !levelFailedHeyzap;
+        levelFailedUnity = !levelFailedUnity;
     }
 
     
@@ -202,7 +202,7 @@ public class AdsManager
     {
         // Cycles 0, 1, 2: Unity, Heyzap or AdMob goes first, and each falls back to the other two.
         // Four calls start with Unity, Heyzap, AdMob, Unity.
-        if (levelCompleteUnity == 0)//unity has this
+        if (levelCompleteCounter == 0)//unity has this
         {
             if (Advertisement.IsReady())//unity
             {
@@ -217,7 +217,7 @@ public class AdsManager
                 this.interstitial.Show();
             }
         }
-        else if (levelCompleteUnity == 1)//heyzap
+        else if (levelCompleteCounter == 1)//heyzap
         {
             if (Heyzap.HZInterstitialAd.IsAvailable())//heyzap
             {
@@ -232,7 +232,7 @@ public class AdsManager
                 Advertisement.Show();
             }
         }
-        else if (levelCompleteUnity == 2)//admob
+        else if (levelCompleteCounter == 2)//admob
         {
             if (this.interstitial.IsLoaded())//admob
             {
@@ -247,10 +247,10 @@ public class AdsManager
                 Advertisement.Show();
             }
         }
-        levelCompleteUnity++;
-        if (levelCompleteUnity > 2)
+        levelCompleteCounter++;
+        if (levelCompleteCounter > 2)
         {
-            levelCompleteUnity = 0;
+            levelCompleteCounter = 0;
         }
 
     }
