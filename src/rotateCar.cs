@@ -8,7 +8,7 @@ public class rotateCar : MonoBehaviour
 	Vector3 mouseOffset;
 	Vector3 rotation;
 
-	Rect myRect;
+	Rect lowerHalf;
 
 	Touch touch;
 	// Use this for initialization
@@ -19,7 +19,7 @@ public class rotateCar : MonoBehaviour
 
 		// Screen coordinates start at the bottom-left, so this rectangle is the lower half of the
 		// screen.
-		myRect  = new Rect(0,0,Screen.width,Screen.height*0.5f);
+		lowerHalf  = new Rect(0,0,Screen.width,Screen.height*0.5f);
 	}
 
 	// Update is called once per frame
@@ -31,7 +31,7 @@ public class rotateCar : MonoBehaviour
 			// A new touch starts from where it lands, not from where the last one ended.
 			if(touch.phase == TouchPhase.Began)
 				mouseReference = Input.mousePosition;
-			if(myRect.Contains(touch.position))
+			if(lowerHalf.Contains(touch.position))
 			{
 
 				mouseOffset = (Input.mousePosition - mouseReference);
