@@ -2,9 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class text_get : MonoBehaviour {
-	public UnityEngine.UI .Text a;
-	public UnityEngine.UI .Slider sl;
-	string txt;
+	public Text a;
+	public Slider sl;
 	public float f;
 	// Use this for initialization
 	
@@ -15,9 +14,8 @@ public class text_get : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		txt = a.text;
         // float.Parse uses the current culture and throws on non-numeric text.
-        f = float.Parse(txt);
+        f = float.Parse(a.text);
         sl.value = f;		
 	}
 }
