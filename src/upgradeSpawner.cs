@@ -115,17 +115,17 @@ public class upgradeSpawner : MonoBehaviour
         float z = 70;
         // Gives integer x from -6 to 5, so lanes are whole units.
         posx = UnityEngine.Random.Range(-6, 6);
-        loc = float.Parse(posx.ToString());
+        loc = posx;
         // All four cases place the item in the same spot. Only the delay before the next spawn
         // differs: 6 s or 10 s at even odds for fire.
         switch(UnityEngine.Random.Range(1, 5))
         {
             // The single fire copy is moved and reactivated, so an uncollected one jumps to the
             // new spot.
-            case 1: float a = PlayerCar.transform.position.z;fire.transform.position = new Vector3(loc,y,a + z); fire.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 2: float b = PlayerCar.transform.position.z;fire.transform.position = new Vector3(loc,y,b + z); fire.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 3:float c= PlayerCar.transform.position.z; fire.transform.position = new Vector3(loc,y,c + z); fire.SetActive(true);Invoke("randomSpawner",10f); break;
-            case 4: float d = PlayerCar.transform.position.z;fire.transform.position = new Vector3(loc,y,d + z); fire.SetActive(true); Invoke("randomSpawner", 10f); break;
+            case 1: fire.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); fire.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 2: fire.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); fire.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 3: fire.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); fire.SetActive(true);Invoke("randomSpawner",10f); break;
+            case 4: fire.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); fire.SetActive(true); Invoke("randomSpawner", 10f); break;
 
 
         }
@@ -134,13 +134,13 @@ public class upgradeSpawner : MonoBehaviour
     {
         float z = 70;
         posx = UnityEngine.Random.Range(-6, 6);
-        loc = float.Parse(posx.ToString());
+        loc = posx;
         switch (UnityEngine.Random.Range(1, 5))
         {
-            case 1: float a = PlayerCar.transform.position.z;health.transform.position = new Vector3(loc,y,a + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 2: float b = PlayerCar.transform.position.z;health.transform.position = new Vector3(loc,y,b + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 3:float c = PlayerCar.transform.position.z; health.transform.position = new Vector3(loc,y,c + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 4: float d = PlayerCar.transform.position.z;health.transform.position = new Vector3(loc,y,d + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 1: health.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 2: health.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 3: health.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 4: health.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); health.SetActive(true); Invoke("randomSpawner", 6f); break;
 
 
         }
@@ -149,14 +149,14 @@ public class upgradeSpawner : MonoBehaviour
     {
         float z = 70;
         posx = UnityEngine.Random.Range(-6, 6);
-        loc = float.Parse(posx.ToString());
+        loc = posx;
         // For shield, case 1 waits 6 s and cases 2 to 4 wait 10 s.
         switch (UnityEngine.Random.Range(1, 5))
         {
-            case 1: float a = PlayerCar.transform.position.z;shield.transform.position = new Vector3(loc,y,a + z); shield.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 2: float b = PlayerCar.transform.position.z;shield.transform.position = new Vector3(loc,y,b + z); shield.SetActive(true); Invoke("randomSpawner", 10f); break;
-            case 3: float c = PlayerCar.transform.position.z;shield.transform.position = new Vector3(loc,y,c + z); shield.SetActive(true); Invoke("randomSpawner", 10f); break;
-            case 4:float d = PlayerCar.transform.position.z; shield.transform.position = new Vector3(loc,y,d + z); shield.SetActive(true); Invoke("randomSpawner", 10f); break;
+            case 1: shield.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); shield.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 2: shield.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); shield.SetActive(true); Invoke("randomSpawner", 10f); break;
+            case 3: shield.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); shield.SetActive(true); Invoke("randomSpawner", 10f); break;
+            case 4: shield.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); shield.SetActive(true); Invoke("randomSpawner", 10f); break;
 
 
         }
@@ -165,13 +165,13 @@ public class upgradeSpawner : MonoBehaviour
     {
         float z = 70;
         posx =UnityEngine.Random.Range(-6, 6);
-        loc = float.Parse(posx.ToString());
+        loc = posx;
         switch (UnityEngine.Random.Range(1, 5))
         {
-            case 1:float a = PlayerCar.transform.position.z; ammo.transform.position = new Vector3(loc, y, a + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 2: float b = PlayerCar.transform.position.z;ammo.transform.position = new Vector3(loc,y,b + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 3: float c = PlayerCar.transform.position.z;ammo.transform.position = new Vector3(loc,y,c + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 4: float d = PlayerCar.transform.position.z;ammo.transform.position = new Vector3(loc,y,d + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 1: ammo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 2: ammo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 3: ammo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 4: ammo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); ammo.SetActive(true); Invoke("randomSpawner", 6f); break;
 
 
         }
@@ -180,13 +180,13 @@ public class upgradeSpawner : MonoBehaviour
     {
         float z = 70;
         posx = UnityEngine.Random.Range(-6, 6);
-        loc = float.Parse(posx.ToString());
+        loc = posx;
         switch (UnityEngine.Random.Range(1, 5))
         {
-            case 1: float a = PlayerCar.transform.position.z;turbo.transform.position = new Vector3(loc,y,a + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 2: float b = PlayerCar.transform.position.z;turbo.transform.position = new Vector3(loc,y,b + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 3: float c = PlayerCar.transform.position.z;turbo.transform.position = new Vector3(loc,y,c + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
-            case 4: float d = PlayerCar.transform.position.z;turbo.transform.position = new Vector3(loc,y,d + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 1: turbo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 2: turbo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 3: turbo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
+            case 4: turbo.transform.position = new Vector3(loc, y, PlayerCar.transform.position.z + z); turbo.SetActive(true); Invoke("randomSpawner", 6f); break;
 
 
         }
