@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>The jobs of ../shared/JOBS.md, each from a freshly loaded scene of the example.</summary>
+/// <summary>What the game's scripts do, each from a freshly loaded scene of the example.</summary>
 public class JobTests
 {
     readonly StringWriter log = new StringWriter();
